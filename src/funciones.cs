@@ -136,6 +136,11 @@ public class funciones : MonoBehaviour
         }
     }
 
+    public virtual void responde(int respuesta)
+    {
+        g.respondidoA=respuesta;
+    }
+
     public virtual void ayudaNivel()
     {
             g.juego=0;
@@ -514,7 +519,7 @@ public class funciones : MonoBehaviour
         string kk;
         int kk2;
         int total=10;
-        if(reemplazo==true) total=9;
+        if(reemplazo==true || g.topten[10]=="#") total=9;
         for(int i=0;i<total;i++)
         {
         

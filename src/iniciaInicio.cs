@@ -19,6 +19,11 @@ public class iniciaInicio : MonoBehaviour {
 		}
 	}
 
+	public virtual void leeNombre(string nombre)
+	{
+		g.userNombre = nombre;
+	}
+
 	public virtual void controlUsuario()
 	{
 		if (g.userNombre.Length > 1)

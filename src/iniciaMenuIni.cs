@@ -21,4 +21,14 @@ public class iniciaMenuIni: MonoBehaviour {
 		GameObject.Find ("tmensaje").GetComponent<Text> ().text = "Erabiltzailea: "+g.userNombre.Substring(3) + "\nPuntuak: " + suma.ToString ()+ " (G:" + g.puntosp.ToString ()+ " + M:" + g.puntosm.ToString ()+")";
 
 	}
+
+	public virtual void eligeMenu (int opcion)
+	{
+		if (opcion == 1) SceneManager.LoadScene ("previoTutos");
+		if (opcion == 2) SceneManager.LoadScene ("menuJuego");
+		if (opcion == 3) {
+			g.nivelActual = 6;
+			SceneManager.LoadScene ("escena2");
+		}
+	}
 }

@@ -251,6 +251,8 @@ public class miLocomotoraControl : MonoBehaviour
         }
         if (g.juego == 1)
         {
+            g.crono -= Time.deltaTime;
+            GameObject.Find("textTime").GetComponent<Text>().text = ((int)g.crono).ToString();
             if (g.iTrenes >= micheck) g.efectometa.SetActive(true);
             else g.efectometa.SetActive(false);
 

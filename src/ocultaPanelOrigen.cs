@@ -108,6 +108,15 @@ public class ocultaPanelOrigen : MonoBehaviour
             SceneManager.LoadScene("escena2");
         }
     }
+    public virtual void eligeAmbito(int ambito)
+    {
+        g.ambito=ambito;
+    }
+    public virtual void eligeDificultad(int dificultad)
+    {
+        g.dificultad=dificultad;
+        g.cambioDificultad=true;
+    }
     public virtual void determinaInicioPrueba()
     {
         float kk=0;
