@@ -32,7 +32,7 @@ public class partida
 	public partida haz(params string[] lineas)
 	{
 		foreach (string l in lineas) host.ejecuta(l);
-		Assert.Empty(motor.errores);
+		Assert.True(motor.errores.Count == 0, string.Join("\n", motor.errores));
 		return this;
 	}
 
