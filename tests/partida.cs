@@ -43,6 +43,15 @@ public class partida
 	public static partida mision(int dificultad, int ambito = 1, string perfil = null, string web = null) =>
 		new partida(perfil, web).entra().haz("eligeMenu 2", "frames 1", "eligeDificultad " + dificultad, "eligeAmbito " + ambito);
 
+	// mision en marcha con el tren quieto en (0,0,0) mirando a +z
+	public static partida enJuego(int dificultad = 1, params string[] suelos)
+	{
+		partida p = mision(dificultad).haz("frames 1");
+		obj("w00").transform.eulerAngles = Vector3.zero;
+		foreach (string s in suelos) suelo(s);
+		return p.haz("empiezaFinalizaJuego", "frames 1");
+	}
+
 	public static GameObject obj(string nombre) => motor.objetos.Last(o => o.name == nombre);
 	public static string texto(string nombre) => obj(nombre).GetComponent<Text>().text;
 	public static Rigidbody cuerpo(string nombre) => obj(nombre).GetComponent<Rigidbody>();
@@ -54,6 +63,14 @@ public class partida
 		go.transform.position = new Vector3(x, y, z);
 		go.layer = capa;
 		go.AddComponent<BoxCollider>().size = new Vector3(1, 1, largo);
+		return go;
+	}
+
+	// un coche en la via, mirando a +z, con su caja de 4 de largo
+	public static GameObject coche(string nombre, float z)
+	{
+		GameObject go = caja(nombre, 0, 0, z, 4);
+		go.transform.eulerAngles = Vector3.zero;
 		return go;
 	}
 

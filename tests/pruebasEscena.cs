@@ -7,15 +7,6 @@ using static partida;
 
 public class pruebasEscena
 {
-	// mision en marcha con el tren quieto en (0,0,0) mirando a +z
-	static partida enJuego(int dificultad = 1, params string[] suelos)
-	{
-		partida p = mision(dificultad).haz("frames 1");
-		obj("w00").transform.eulerAngles = Vector3.zero;
-		foreach (string s in suelos) suelo(s);
-		return p.haz("empiezaFinalizaJuego", "frames 1");
-	}
-
 	[Fact]
 	public void tutorial_4_se_prepara_con_su_convoy()
 	{
