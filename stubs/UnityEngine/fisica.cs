@@ -44,15 +44,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform => collider?.transform;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Transform transform => gameObject.transform;
 	}
 
 	public static class Physics
@@ -86,7 +83,7 @@ namespace UnityEngine
 				if (entra <= sale && entra < mejor)
 				{
 					mejor = entra;
-					hit = new RaycastHit { collider = c, distance = entra, point = origen + d * entra };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;

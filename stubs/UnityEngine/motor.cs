@@ -97,9 +97,7 @@ namespace UnityEngine
 		public Component GetComponent(Type tipo) => gameObject.GetComponent(tipo);
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool iniciado;
 		public Coroutine StartCoroutine(IEnumerator rutina) => motor.empiezaRutina(this, rutina);
@@ -120,7 +118,6 @@ namespace UnityEngine
 			padre = nuevo;
 			nuevo?.hijos.Add(this);
 		}
-		public int childCount => hijos.Count;
 		public Transform GetChild(int i) => hijos[i];
 
 		public Vector3 position
@@ -149,7 +146,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => motor.paso;
-		public static float time { get; internal set; }
+		internal static float time;
 	}
 
 	public static class Application
@@ -170,7 +167,7 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 	public class Coroutine : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction { public bool isDone => true; }
+	public class AsyncOperation : YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction
 	{
 		internal readonly float segundos;
