@@ -43,7 +43,7 @@ namespace UnityEngine
 		public static GameObject Find(string ruta)
 		{
 			string[] partes = ruta.Split('/');
-			GameObject go = motor.objetos.FirstOrDefault(o => o.name == partes[0] && (partes.Length > 1 ? o.transform.parent == null : !o.destruido && o.activeInHierarchy))
+			GameObject go = motor.objetos.FirstOrDefault(o => o.name == partes[0] && (partes.Length > 1 ? o.transform.parent == null : o.activeInHierarchy))
 				?? motor.objetos.FirstOrDefault(o => o.name == partes[0]) ?? new GameObject(partes[0]);
 			for (int i = 1; i < partes.Length; i++)
 			{
