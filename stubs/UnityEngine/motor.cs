@@ -111,7 +111,7 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent { get { return padre; } set { SetParent(value); } }
+		public Transform parent => padre;
 		public void SetParent(Transform nuevo)
 		{
 			padre?.hijos.Remove(this);
@@ -181,7 +181,6 @@ namespace UnityEngine
 		public static Action<string> construyeEscena;
 		public static Action antesDeCargar;
 		public static string escena;
-		public static int frame;
 		public static readonly List<GameObject> objetos = new List<GameObject>();
 		public static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		public static readonly List<string> errores = new List<string>();
@@ -193,7 +192,6 @@ namespace UnityEngine
 		{
 			PlayerPrefs.carga();
 			Time.time = 0;
-			frame = 0;
 			errores.Clear();
 			carga(nombre);
 		}
@@ -213,7 +211,6 @@ namespace UnityEngine
 
 		public static void ejecutaFrame()
 		{
-			frame++;
 			Time.time += paso;
 			foreach (MonoBehaviour s in vivos().Where(s => !s.iniciado).ToList())
 			{
@@ -240,8 +237,7 @@ namespace UnityEngine
 			if (m == null) return;
 			try
 			{
-				object r = m.Invoke(s, argumentos);
-				if (r is IEnumerator rutina) empiezaRutina(s, rutina);
+				m.Invoke(s, argumentos);
 			}
 			catch (TargetInvocationException e) { error(e.InnerException); }
 		}
