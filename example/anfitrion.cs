@@ -46,6 +46,12 @@ public class anfitrion
 		{
 			MethodInfo m = s.GetType().GetMethods().FirstOrDefault(x => x.Name == partes[0] && x.GetParameters().Length == (argumento == null ? 0 : 1));
 			if (m == null) continue;
+			// un boton oculto no se pulsa: el metodo no se llama
+			if (escenas.botones.TryGetValue(m.Name, out string boton) && motor.objetos.Any(o => o.name == boton && !o.activeInHierarchy))
+			{
+				salida.WriteLine("? " + m.Name + ": its button " + boton + " is hidden");
+				return;
+			}
 			object[] args = argumento == null ? null : new[] { Convert.ChangeType(argumento, m.GetParameters()[0].ParameterType) };
 			try { m.Invoke(s, args); }
 			catch (TargetInvocationException e) { salida.WriteLine("! " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); }

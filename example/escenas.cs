@@ -1,12 +1,18 @@
 // The host's scene table (JOBS.md): which scripts go on which objects, with their inspector fields.
 // The scenes themselves are not written: every other object is made when a script first finds it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 
 public static class escenas
 {
+	// los botones que los scripts muestran y ocultan, por el metodo que llaman: oculto, no se puede pulsar
+	public static readonly Dictionary<string, string> botones = new Dictionary<string, string> {
+		{ "desenganchaVagonDelantero", "GUIdesengancheF" }, { "desenganchaVagonTrasero", "GUIdesengancheT" },
+		{ "cambioViasDer", "GUIderecha" }, { "cambioViasIzq", "GUIizquierda" }, { "cambioSentido", "GUIsentido" } };
+
 	public static void construye(string nombre)
 	{
 		GameObject scripts = GameObject.Find("SCRIPTS");

@@ -110,9 +110,6 @@ public class pruebasReglas
 		partida p = conVagonDelante();
 		GameObject delantero = obj("GUIdesengancheF"), w01 = obj("w01");
 		Assert.True(delantero.activeSelf);
-		caja("cruce", 0, -0.6f, w01.transform.position.z, 1, 8);
-		p.haz("frames 2");
-		Assert.False(delantero.activeSelf);
 		float z = w01.transform.position.z;
 		p.haz("desenganchaVagonDelantero", "frames 80");
 		Assert.Equal(new[] { "w00", "" }, g.trenes[..2]);
@@ -121,5 +118,11 @@ public class pruebasReglas
 		Assert.Equal(1, cuerpo("w01").drag);
 		Assert.True(w01.transform.position.z > z + 0.5f);
 		Assert.False(delantero.activeSelf);
+		partida enCruce = conVagonDelante();
+		caja("cruce", 0, -0.6f, obj("w01").transform.position.z, 1, 8);
+		enCruce.haz("frames 2", "desenganchaVagonDelantero", "frames 80");
+		Assert.False(obj("GUIdesengancheF").activeSelf);
+		Assert.Contains("? desenganchaVagonDelantero: its button GUIdesengancheF is hidden", enCruce.salida.ToString());
+		Assert.Equal(1, g.iTrenes);
 	}
 }
