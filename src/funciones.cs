@@ -387,7 +387,7 @@ public class funciones : MonoBehaviour
         int kk2=int.Parse(s0.Substring(3,3));
         int kk3=int.Parse(s0.Substring(6,3));
         
-        switch((int)(UnityEngine.Random.value*3))
+        switch((int)(UnityEngine.Random.value*3)%3)
         {
             case 0:
             rsp="a) "+g.respuestas[kk];
@@ -485,7 +485,7 @@ public class funciones : MonoBehaviour
             for(int i=0;i<10;i++)
             {
                 
-                if(g.topten[i].Contains(g.userNombre))
+                if(g.topten[i].EndsWith(auxs.Substring(7)))
                 {
                     encontrado=true;
                     ll=i;
@@ -508,7 +508,7 @@ public class funciones : MonoBehaviour
         auxs="";
         for(int i=0;i<10;i++)
         {
-            auxs=auxs+g.topten[i];
+            if(g.topten[i]!="#") auxs=auxs+g.topten[i];
         }
 
         StartCoroutine(subidaAWeb());
@@ -523,9 +523,9 @@ public class funciones : MonoBehaviour
         for(int i=0;i<total;i++)
         {
         
-            kk2=int.Parse(g.topten[i].Substring(0,7));
+            kk2=g.topten[i]=="#"?-1:int.Parse(g.topten[i].Substring(0,7));
             
-            if(int.Parse(g.topten[i+1].Substring(0,7))>kk2)
+            if(g.topten[i+1]!="#" && int.Parse(g.topten[i+1].Substring(0,7))>kk2)
             {
                 kk=g.topten[i];
                 g.topten[i]=g.topten[i+1];
@@ -547,7 +547,7 @@ public class funciones : MonoBehaviour
         using(UnityWebRequest www=UnityWebRequest.Post("https://www.gartelor.example/EuskadiTrainTrip/TopTen/graba.asp",form))
         {
              yield return www.SendWebRequest();
-            if(www.isNetworkError)
+            if(www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
             }
@@ -564,7 +564,7 @@ public class funciones : MonoBehaviour
         Debug.Log("leeTopTen, releyendo datos desde la web");
         
         g.minimoParaTopTen=0;
-        UnityWebRequest www=UnityWebRequest.Get("https://www.gartelor.example/EuskadiTrainTrip/TopTen/ETTtop.txt");
+        using UnityWebRequest www=UnityWebRequest.Get("https://www.gartelor.example/EuskadiTrainTrip/TopTen/ETTtop.txt");
        
         yield return www.SendWebRequest();
         if(www.isNetworkError || www.isHttpError)

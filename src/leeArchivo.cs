@@ -31,7 +31,7 @@ public class leeArchivo : MonoBehaviour {
 		using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
 		{
 			yield return webRequest.SendWebRequest();
-			if (webRequest.isNetworkError)
+			if (webRequest.isNetworkError || webRequest.isHttpError)
 			{
 				GameObject.Find ("wifi").GetComponent<Image> ().overrideSprite = wifino;
 				GameObject.Find ("ttopten").GetComponent<Text> ().text = webRequest.error;
@@ -92,9 +92,9 @@ public class leeArchivo : MonoBehaviour {
 				if (sumLetra.Length > 3) {
 					g.preguntas [g.indicep] = sumLetra;
 					g.indicep++;
-					sumLetra = "";
-					indice++;
 				}
+				sumLetra = "";
+				indice++;
 			}
 		}
 		g.indicep--;
@@ -114,9 +114,9 @@ public class leeArchivo : MonoBehaviour {
 				if (sumLetra.Length > 0) {
 					g.respuestas [g.indicer] = sumLetra;
 					g.indicer++;
-					sumLetra = "";
-					indice++;
 				}
+				sumLetra = "";
+				indice++;
 			}
 		}
 		g.indicer--;

@@ -1,4 +1,5 @@
 // Issue 3: the top ten on the server stand-in (jobs 3 with a server and 21).
+using System.Collections.Generic;
 using System.Net.Http;
 using Xunit;
 using static partida;
@@ -39,6 +40,16 @@ public class pruebasTopTen
 		Assert.Equal("0003500123ana       ", nueva.Substring(60, 20));
 		Assert.DoesNotContain("asier", nueva);
 		Assert.Equal(1300, g.minimoParaTopTen);
+	}
+
+	[Fact]
+	public void una_lista_de_menos_de_diez_acoge_el_total_sin_huecos()
+	{
+		string web = servidor();
+		new HttpClient().PostAsync(web + "/TopTen/graba.asp", new FormUrlEncodedContent(new[] { KeyValuePair.Create("action", "send"),
+			KeyValuePair.Create("dato", "0004500123miren     0001300123amaia     ") })).Wait();
+		llegada("ana", 3000, web);
+		Assert.Equal("0004500123miren     0003500123ana       0001300123amaia     ", lista(web));
 	}
 
 	[Fact]
