@@ -25,15 +25,15 @@ public class inicializaNiveles : MonoBehaviour {
 
 	public virtual void Start () {
 		texto1 = "Misioa:";
-		f = ((funciones)(UnityEngine.GameObject.Find(((string)("SCRIPTS"))).GetComponent(typeof(funciones))));
+		f = (funciones)GameObject.Find("SCRIPTS").GetComponent(typeof(funciones));
 
-		g.bifurcacionEntrada = UnityEngine.GameObject.Find(((string)("guiaBifurcacionEntrada")));
-		g.bifurcacionSalida = UnityEngine.GameObject.Find(((string)("guiaBifurcacionSalida")));
-		g.efectometa = UnityEngine.GameObject.Find(((string)("efectoMeta")));
+		g.bifurcacionEntrada = GameObject.Find("guiaBifurcacionEntrada");
+		g.bifurcacionSalida = GameObject.Find("guiaBifurcacionSalida");
+		g.efectometa = GameObject.Find("efectoMeta");
 		g.bifurcacionEntrada.SetActive(false);
 		g.bifurcacionSalida.SetActive(true);
-		g.guiderecha = UnityEngine.GameObject.Find(((string)("GUIderecha")));
-		g.guiizquierda = UnityEngine.GameObject.Find(((string)("GUIizquierda")));
+		g.guiderecha = GameObject.Find("GUIderecha");
+		g.guiizquierda = GameObject.Find("GUIizquierda");
 		g.guiderecha.SetActive(false);
 		g.guiizquierda.SetActive(false);
 
@@ -56,40 +56,40 @@ public class inicializaNiveles : MonoBehaviour {
 		}
 
 		if (g.dificultad == 1) {
-			UnityEngine.GameObject.Find(((string)("vagon0"))).SetActive(false);
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").SetActive(false);
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w00;
-			auxV3 = UnityEngine.GameObject.Find(((string)("vagon1"))).transform.position;
+			auxV3 = GameObject.Find("vagon1").transform.position;
 			auxV3.x = auxV3.x - 80;
-			UnityEngine.GameObject.Find(((string)("vagon1"))).transform.position = auxV3;
-			UnityEngine.GameObject.Find(((string)("vagon2"))).SetActive(false);
-			UnityEngine.GameObject.Find(((string)("vagon3"))).SetActive(false);
+			GameObject.Find("vagon1").transform.position = auxV3;
+			GameObject.Find("vagon2").SetActive(false);
+			GameObject.Find("vagon3").SetActive(false);
 		}
 
 		if (g.dificultad == 2) {
-			UnityEngine.GameObject.Find(((string)("vagon0"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").GetComponent<Image>().overrideSprite = 
 			w00;
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w01;
-			UnityEngine.GameObject.Find(((string)("vagon2"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon2").GetComponent<Image>().overrideSprite = 
 			w02;
-			auxV3 = UnityEngine.GameObject.Find(((string)("vagon0"))).transform.position;
+			auxV3 = GameObject.Find("vagon0").transform.position;
 			auxV3.x = auxV3.x - 80;
-			UnityEngine.GameObject.Find(((string)("vagon0"))).transform.position = auxV3;
-			auxV3 = UnityEngine.GameObject.Find(((string)("vagon1"))).transform.position;
+			GameObject.Find("vagon0").transform.position = auxV3;
+			auxV3 = GameObject.Find("vagon1").transform.position;
 			auxV3.x = auxV3.x - 80;
-			UnityEngine.GameObject.Find(((string)("vagon1"))).transform.position = auxV3;
-			auxV3 = UnityEngine.GameObject.Find(((string)("vagon2"))).transform.position;
+			GameObject.Find("vagon1").transform.position = auxV3;
+			auxV3 = GameObject.Find("vagon2").transform.position;
 			auxV3.x = auxV3.x - 80;
-			UnityEngine.GameObject.Find(((string)("vagon2"))).transform.position = auxV3;
-			UnityEngine.GameObject.Find(((string)("vagon3"))).SetActive(false);
+			GameObject.Find("vagon2").transform.position = auxV3;
+			GameObject.Find("vagon3").SetActive(false);
 		}
 
 		string icad;
 		for (int ii = 10; ii < 58; ii++) {
 			icad = ii.ToString();
 			icad = "tope" + icad + "/boing";
-			UnityEngine.GameObject.Find(icad).GetComponent<Renderer>().enabled = false;
+			GameObject.Find(icad).GetComponent<Renderer>().enabled = false;
 		}
 
 		//NIVEL 5
@@ -118,11 +118,11 @@ public class inicializaNiveles : MonoBehaviour {
 			break;
 		}
 
-		UnityEngine.GameObject.Find(((string)("textTime"))).GetComponent<Text>().text = g.crono.ToString();
+		GameObject.Find("textTime").GetComponent<Text>().text = g.crono.ToString();
 
 		g.moveSpeedMax = 10.0f;
 		g.potMax = 25000;
-		g.incremento = (int)(((int)(g.potMax))/50.0f);
+		g.incremento = (int)(g.potMax/50.0f);
 
 		g.camaraLimX = 3.5f;
 		g.camaraLimSup = 5.5f;
@@ -130,14 +130,14 @@ public class inicializaNiveles : MonoBehaviour {
 		g.camaraLimAtras = -6.0f;
 		g.camaraLimAlante = 6.0f;
 		Vector3 vv3 = new Vector3(g.camaraLimX,g.camaraLimInf,g.camaraLimAtras);
-		UnityEngine.GameObject.Find(((string)("pivotCamara"))).transform.localPosition = vv3;
+		GameObject.Find("pivotCamara").transform.localPosition = vv3;
 
 		g.trenes = new string[] {"w00","","","",""};
 		g.iTrenes = 0;
-		UnityEngine.GameObject.Find(((string)("w00"))).GetComponent<Rigidbody>().isKinematic = true;
+		GameObject.Find("w00").GetComponent<Rigidbody>().isKinematic = true;
 
-		g.piloto = UnityEngine.GameObject.Find(((string)(g.trenes[0] + "/pilotoF")));
-		g.pilotoT = UnityEngine.GameObject.Find(((string)(g.trenes[g.iTrenes] + "/pilotoT")));
+		g.piloto = GameObject.Find(g.trenes[0] + "/pilotoF");
+		g.pilotoT = GameObject.Find(g.trenes[g.iTrenes] + "/pilotoT");
 
 		inicializaLocomotora ();
 		posicionaMeta ();
@@ -166,13 +166,13 @@ public class inicializaNiveles : MonoBehaviour {
 
 		g.crono = 90000;
 		Vector3 auxRect;
-		auxRect = UnityEngine.GameObject.Find(((string)("textTime"))).transform.localPosition;
+		auxRect = GameObject.Find("textTime").transform.localPosition;
 		auxRect.y = 1000f;
-		UnityEngine.GameObject.Find(((string)("textTime"))).transform.localPosition = auxRect;
+		GameObject.Find("textTime").transform.localPosition = auxRect;
 
 		g.moveSpeedMax = 10.0f;
 		g.potMax = 25000;
-		g.incremento = (int)(((int)(g.potMax))/50.0f);
+		g.incremento = (int)(g.potMax/50.0f);
 
 		g.camaraLimX = 3.5f;
 		g.camaraLimSup = 5.5f;
@@ -180,23 +180,23 @@ public class inicializaNiveles : MonoBehaviour {
 		g.camaraLimAtras = -6.0f;
 		g.camaraLimAlante = 6.0f;
 		auxRect = new Vector3(g.camaraLimX,g.camaraLimInf,g.camaraLimAtras);
-		UnityEngine.GameObject.Find(((string)("pivotCamara"))).transform.localPosition = auxRect;
+		GameObject.Find("pivotCamara").transform.localPosition = auxRect;
 
 		g.trenes = new string[] {"w00","","","",""};
 		g.iTrenes = 0;
-		UnityEngine.GameObject.Find(((string)("w00"))).GetComponent<Rigidbody>().isKinematic = true;
+		GameObject.Find("w00").GetComponent<Rigidbody>().isKinematic = true;
 
-		g.piloto = UnityEngine.GameObject.Find(((string)(g.trenes[0] + "/pilotoF")));
-		g.pilotoT = UnityEngine.GameObject.Find(((string)(g.trenes[g.iTrenes] + "/pilotoT")));
+		g.piloto = GameObject.Find(g.trenes[0] + "/pilotoF");
+		g.pilotoT = GameObject.Find(g.trenes[g.iTrenes] + "/pilotoT");
 
 		inicializaLocomotora ();
 
 		posicionaVagonesCanvasNivel6 ();
 		posicionaVagonesEscenario ();
 
-		UnityEngine.GameObject.Find(((string)("mensaje1I"))).GetComponent<Text>().text = texto1;
-		UnityEngine.GameObject.Find(((string)("mensaje2I"))).GetComponent<Text>().text = texto3;
-		UnityEngine.GameObject.Find(((string)("mensaje3I"))).GetComponent<Text>().text = texto2;
+		GameObject.Find("mensaje1I").GetComponent<Text>().text = texto1;
+		GameObject.Find("mensaje2I").GetComponent<Text>().text = texto3;
+		GameObject.Find("mensaje3I").GetComponent<Text>().text = texto2;
 	}
 
 	public virtual void inicializaLocomotora()
@@ -207,12 +207,12 @@ public class inicializaNiveles : MonoBehaviour {
 		iauxOrigen = 100 + g.origen;
 		miOrigen2 = "or_" + iauxOrigen.ToString ();
 
-		auxV3 = UnityEngine.GameObject.Find(((string)(miOrigen2))).transform.position;
-		auxVr = UnityEngine.GameObject.Find(((string)(miOrigen2))).transform.eulerAngles;
+		auxV3 = GameObject.Find(miOrigen2).transform.position;
+		auxVr = GameObject.Find(miOrigen2).transform.eulerAngles;
 
-		UnityEngine.GameObject.Find(((string)("w00"))).transform.position = auxV3;
+		GameObject.Find("w00").transform.position = auxV3;
 		auxVr.y = auxVr.y + signo*180.0f;
-		UnityEngine.GameObject.Find(((string)("w00"))).transform.eulerAngles = auxVr;
+		GameObject.Find("w00").transform.eulerAngles = auxVr;
 	}
 
 	public virtual void posicionaMeta ()
@@ -220,17 +220,17 @@ public class inicializaNiveles : MonoBehaviour {
 		int iauxDestino;
 		iauxDestino = 100 + g.destino;
 		g.miDestino = "de_" + iauxDestino.ToString ();
-		auxV3 = UnityEngine.GameObject.Find(((string)(g.miDestino))).transform.position;
+		auxV3 = GameObject.Find(g.miDestino).transform.position;
 		g.efectometa.transform.position = auxV3 + new Vector3(0.0f,5.0f,0.0f);
 		if(g.dificultad > 1) {g.efectometa.SetActive(false);}
 
-		UnityEngine.GameObject.Find(((string)("gizmoChicaSaludando"))).transform.position = auxV3;
-		UnityEngine.GameObject.Find(((string)("gizmoChicaSaludando"))).transform.rotation = UnityEngine.GameObject.Find(((string)(g.miDestino))).transform.rotation;
+		GameObject.Find("gizmoChicaSaludando").transform.position = auxV3;
+		GameObject.Find("gizmoChicaSaludando").transform.rotation = GameObject.Find(g.miDestino).transform.rotation;
 
 		if ((iauxDestino == 107) || (iauxDestino == 182)) {
-			auxV3 = UnityEngine.GameObject.Find(((string)("chicaSaludando"))).transform.localPosition;
+			auxV3 = GameObject.Find("chicaSaludando").transform.localPosition;
 			auxV3.y = 9.0f;
-			UnityEngine.GameObject.Find(((string)("chicaSaludando"))).transform.localPosition = auxV3;
+			GameObject.Find("chicaSaludando").transform.localPosition = auxV3;
 		}
 	}
 
@@ -238,11 +238,11 @@ public class inicializaNiveles : MonoBehaviour {
 	{
 		if (g.dificultad == 1) {return;}
 		if (g.dificultad == 2) {
-			UnityEngine.GameObject.Find(((string)("vagon0"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").GetComponent<Image>().overrideSprite = 
 			w00;
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w09;
-			UnityEngine.GameObject.Find(((string)("vagon2"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon2").GetComponent<Image>().overrideSprite = 
 			w09;
 			return;
 		}
@@ -250,19 +250,19 @@ public class inicializaNiveles : MonoBehaviour {
 		int aux0 = int.Parse(g.ordenVagones[0].Substring(1));
 		switch (aux0) {
 		case 0:
-			UnityEngine.GameObject.Find(((string)("vagon0"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").GetComponent<Image>().overrideSprite = 
 			w00;
 			break;
 		case 1:
-			UnityEngine.GameObject.Find(((string)("vagon0"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").GetComponent<Image>().overrideSprite = 
 			w01;
 			break;
 		case 2:
-			UnityEngine.GameObject.Find(((string)("vagon0"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").GetComponent<Image>().overrideSprite = 
 			w02;
 			break;
 		case 3:
-			UnityEngine.GameObject.Find(((string)("vagon0"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon0").GetComponent<Image>().overrideSprite = 
 			w03;
 			break;
 		}
@@ -270,19 +270,19 @@ public class inicializaNiveles : MonoBehaviour {
 		int aux1 = int.Parse(g.ordenVagones[1].Substring(1));
 		switch (aux1) {
 		case 0:
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w00;
 			break;
 		case 1:
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w01;
 			break;
 		case 2:
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w02;
 			break;
 		case 3:
-			UnityEngine.GameObject.Find(((string)("vagon1"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon1").GetComponent<Image>().overrideSprite = 
 			w03;
 			break;
 		}
@@ -290,19 +290,19 @@ public class inicializaNiveles : MonoBehaviour {
 		int aux2 = int.Parse(g.ordenVagones[2].Substring(1));
 		switch (aux2) {
 		case 0:
-			UnityEngine.GameObject.Find(((string)("vagon2"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon2").GetComponent<Image>().overrideSprite = 
 			w00;
 			break;
 		case 1:
-			UnityEngine.GameObject.Find(((string)("vagon2"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon2").GetComponent<Image>().overrideSprite = 
 			w01;
 			break;
 		case 2:
-			UnityEngine.GameObject.Find(((string)("vagon2"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon2").GetComponent<Image>().overrideSprite = 
 			w02;
 			break;
 		case 3:
-			UnityEngine.GameObject.Find(((string)("vagon2"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon2").GetComponent<Image>().overrideSprite = 
 			w03;
 			break;
 		}
@@ -310,19 +310,19 @@ public class inicializaNiveles : MonoBehaviour {
 		int aux3 = int.Parse(g.ordenVagones[3].Substring(1));
 		switch (aux3) {
 		case 0:
-			UnityEngine.GameObject.Find(((string)("vagon3"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon3").GetComponent<Image>().overrideSprite = 
 			w00;
 			break;
 		case 1:
-			UnityEngine.GameObject.Find(((string)("vagon3"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon3").GetComponent<Image>().overrideSprite = 
 			w01;
 			break;
 		case 2:
-			UnityEngine.GameObject.Find(((string)("vagon3"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon3").GetComponent<Image>().overrideSprite = 
 			w02;
 			break;
 		case 3:
-			UnityEngine.GameObject.Find(((string)("vagon3"))).GetComponent<Image>().overrideSprite = 
+			GameObject.Find("vagon3").GetComponent<Image>().overrideSprite = 
 			w03;
 			break;
 		}
@@ -340,27 +340,27 @@ public class inicializaNiveles : MonoBehaviour {
 
 		iauxVagonIni = 100 + g.lvagones[1];
 		miVagonIni = "de_" + iauxVagonIni.ToString ();
-		UnityEngine.GameObject.Find(((string)("w01"))).transform.position = UnityEngine.GameObject.Find(((string)(miVagonIni))).transform.position + new Vector3(0.0f,1.0f,0.0f);
-		auxV3 = UnityEngine.GameObject.Find(((string)(miVagonIni))).transform.eulerAngles;
+		GameObject.Find("w01").transform.position = GameObject.Find(miVagonIni).transform.position + new Vector3(0.0f,1.0f,0.0f);
+		auxV3 = GameObject.Find(miVagonIni).transform.eulerAngles;
 		auxV3.x = auxV3.x + 90.0f;
 		auxV3.y = auxV3.y + 90.0f;
-		UnityEngine.GameObject.Find(((string)("w01"))).transform.eulerAngles = auxV3;
+		GameObject.Find("w01").transform.eulerAngles = auxV3;
 
 		iauxVagonIni = 100 + g.lvagones[2];
 		miVagonIni = "de_" + iauxVagonIni.ToString ();
-		UnityEngine.GameObject.Find(((string)("w02"))).transform.position = UnityEngine.GameObject.Find(((string)(miVagonIni))).transform.position + new Vector3(0.0f,1.0f,0.0f);
-		auxV3 = UnityEngine.GameObject.Find(((string)(miVagonIni))).transform.eulerAngles;
+		GameObject.Find("w02").transform.position = GameObject.Find(miVagonIni).transform.position + new Vector3(0.0f,1.0f,0.0f);
+		auxV3 = GameObject.Find(miVagonIni).transform.eulerAngles;
 		auxV3.x = auxV3.x + 90.0f;
 		auxV3.y = auxV3.y + 90.0f;
-		UnityEngine.GameObject.Find(((string)("w02"))).transform.eulerAngles = auxV3;
+		GameObject.Find("w02").transform.eulerAngles = auxV3;
 
 		iauxVagonIni = 100 + g.lvagones[3];
 		miVagonIni = "de_" + iauxVagonIni.ToString ();
-		UnityEngine.GameObject.Find(((string)("w03"))).transform.position = UnityEngine.GameObject.Find(((string)(miVagonIni))).transform.position + new Vector3(0.0f,1.0f,0.0f);
-		auxV3 = UnityEngine.GameObject.Find(((string)(miVagonIni))).transform.eulerAngles;
+		GameObject.Find("w03").transform.position = GameObject.Find(miVagonIni).transform.position + new Vector3(0.0f,1.0f,0.0f);
+		auxV3 = GameObject.Find(miVagonIni).transform.eulerAngles;
 		auxV3.x = auxV3.x + 90.0f;
 		auxV3.y = auxV3.y + 90.0f;
-		UnityEngine.GameObject.Find(((string)("w03"))).transform.eulerAngles = auxV3;
+		GameObject.Find("w03").transform.eulerAngles = auxV3;
 	}
 
 	public virtual void textosSegunDificultad ()
@@ -380,18 +380,18 @@ public class inicializaNiveles : MonoBehaviour {
 		stextFin = "Jatorria: " + g.localidadIni [g.origen];
 		stextFin = stextFin + "\nHelmuga: " + g.localidadFin [g.destino];
 		stextFin = stextFin + "\n\n Badaude bagoiak: " + g.localidadFin [g.lvagones [1]] + correccion1 + ", " + g.localidadFin [g.lvagones [2]] + correccion2 + " eta " + g.localidadFin [g.lvagones [3]] + correccion3;
-		UnityEngine.GameObject.Find(((string)("mensaje1I"))).GetComponent<Text>().text = texto1;
-		UnityEngine.GameObject.Find(((string)("mensaje2I"))).GetComponent<Text>().text = stextFin;
+		GameObject.Find("mensaje1I").GetComponent<Text>().text = texto1;
+		GameObject.Find("mensaje2I").GetComponent<Text>().text = stextFin;
 		if (g.dificultad == 1) {
-			UnityEngine.GameObject.Find(((string)("mensaje3I"))).GetComponent<Text>().text = "Bagoiak hartzea ez da beharrezkoa";
+			GameObject.Find("mensaje3I").GetComponent<Text>().text = "Bagoiak hartzea ez da beharrezkoa";
 			return;
 		}
 		if (g.dificultad == 2) {
-			UnityEngine.GameObject.Find(((string)("mensaje3I"))).GetComponent<Text>().text = "Bagoiak ordenan jartzea ez da beharrezkoa";
+			GameObject.Find("mensaje3I").GetComponent<Text>().text = "Bagoiak ordenan jartzea ez da beharrezkoa";
 			return;
 		}
 		if (g.dificultad == 3) {
-			UnityEngine.GameObject.Find(((string)("mensaje3I"))).GetComponent<Text>().text = "Helmugara heltzeko derrigorrezko ordena";
+			GameObject.Find("mensaje3I").GetComponent<Text>().text = "Helmugara heltzeko derrigorrezko ordena";
 			return;
 		}
 	}
