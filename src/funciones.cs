@@ -165,7 +165,7 @@ public class funciones : MonoBehaviour
         GameObject.Find("mapaGrande").transform.localPosition=v3b;
 
         v3b.x=234-((v3.x-1730f)*0.84375f);
-        v3b.y=757-(float)((v3.z-633f)*0.8415f);
+        v3b.y=757-((v3.z-633f)*0.8415f);
         v3b.z=0;
         GameObject.Find("mapaGrande").transform.localPosition=v3b; 
 
@@ -174,7 +174,7 @@ public class funciones : MonoBehaviour
         v3=GameObject.Find("punto").transform.eulerAngles;
         v3.z= -grades;
         GameObject.Find("punto").transform.eulerAngles=v3;
-        GameObject.Find("punto").transform.localScale=new Vector3(1f,(float)(-g.direccion),1f);
+        GameObject.Find("punto").transform.localScale=new Vector3(1f,-g.direccion,1f);
     }
 
     public virtual void ocultaMapa()

@@ -98,7 +98,7 @@ public class inicializaNiveles14 : MonoBehaviour {
 	{
 		g.moveSpeedMax = 8;
 		g.potMax =12000;
-		g.incremento = (int)((float)g.potMax/(float)50);
+		g.incremento = (int)(g.potMax/50f);
 		g.camaraLimX = 3;
 		g.camaraLimSup = 5.5f;
 		g.camaraLimInf = 1.5f;
@@ -150,7 +150,7 @@ public class inicializaNiveles14 : MonoBehaviour {
 	{
 		g.moveSpeedMax = 9;
 		g.potMax =13000;
-		g.incremento = (int)((float)g.potMax/(float)50);
+		g.incremento = (int)(g.potMax/50f);
 		g.camaraLimX = 3.5f;
 		g.camaraLimSup = 5.5f;
 		g.camaraLimInf = 1.5f;
@@ -205,7 +205,7 @@ public class inicializaNiveles14 : MonoBehaviour {
 	{
 		g.moveSpeedMax = 10;
 		g.potMax =14000;
-		g.incremento = (int)((float)g.potMax/(float)50);
+		g.incremento = (int)(g.potMax/50f);
 		g.camaraLimX = 3.5f;
 		g.camaraLimSup = 5.5f;
 		g.camaraLimInf = 1.5f;
@@ -261,7 +261,7 @@ public class inicializaNiveles14 : MonoBehaviour {
 	{
 		g.moveSpeedMax = 11;
 		g.potMax =15000;
-		g.incremento = (int)((float)g.potMax/(float)50);
+		g.incremento = (int)(g.potMax/50f);
 		g.camaraLimX = 3.5f;
 		g.camaraLimSup = 5.5f;
 		g.camaraLimInf = 1.5f;
