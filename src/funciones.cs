@@ -184,8 +184,7 @@ public class funciones : MonoBehaviour
     public virtual void mensajesError()
     {
         puntosMision=0;
-        int j=g.miError;
-        switch(j)
+        switch(g.miError)
         {
             case 1:
             //NO CUMPLE LA MISION

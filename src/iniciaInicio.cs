@@ -1,4 +1,4 @@
-using UnityEngine.UI;   // para poder usar Text​
+using UnityEngine.UI;   // para poder usar Text
 using UnityEngine.SceneManagement;
 using UnityEngine;
 
@@ -11,9 +11,7 @@ public class iniciaInicio : MonoBehaviour {
 		if (g.idOrdenador == "")
 		{
 			int pp = (int)(Random.value * 888 + 100);
-			string ppstring;
-			ppstring = pp.ToString ();
-			PlayerPrefs.SetString ("idordenador", ppstring);
+			PlayerPrefs.SetString ("idordenador", pp.ToString ());
 			PlayerPrefs.Save ();
 			g.idOrdenador = PlayerPrefs.GetString ("idordenador");
 		}

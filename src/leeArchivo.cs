@@ -1,4 +1,4 @@
-using UnityEngine.UI;   // para poder usar Text​
+using UnityEngine.UI;   // para poder usar Text
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using System.Collections;

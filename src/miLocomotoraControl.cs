@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Random = System.Random;
 
 [System.Serializable]
 public class miLocomotoraControl : MonoBehaviour
