@@ -3,7 +3,7 @@ using UnityEngine;
 // estado compartido del juego: lo que los scripts leen y escriben entre escenas
 public static class g {
 	// usuario y puntos
-	public static string idOrdenador, userNombre = "", mierda;
+	public static string idOrdenador, userNombre = "", userNombreGuardado;
 	public static int nivelMax, nivelActual, neneNumber, puntosp, puntosm, parcialPuntos, dificultad, coefDif;
 	public static bool cambioDificultad;
 

@@ -56,7 +56,7 @@ public class iniciaInicio : MonoBehaviour {
 				g.dificultad = PlayerPrefs.GetInt (ufi);
 				GameObject.Find ("tmensaje").GetComponent<Text> ().text = "Erabiltzailea: "+g.userNombre.Substring(3);
 			}
-			g.mierda = g.userNombre;
+			g.userNombreGuardado = g.userNombre;
 			SceneManager.LoadScene ("menuIni");
 		}
 	} 

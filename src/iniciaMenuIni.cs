@@ -14,7 +14,7 @@ public class iniciaMenuIni: MonoBehaviour {
 
 	void Start ()
 	{
-		g.userNombre = g.mierda;
+		g.userNombre = g.userNombreGuardado;
 		panelmenu.SetActive (true);
 		panelintroduccion.SetActive (false);
 		int suma = g.puntosp + g.puntosm;

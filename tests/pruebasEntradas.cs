@@ -22,7 +22,7 @@ public class pruebasEntradas
 		Assert.Contains("tmensaje: Erabiltzailea: ana", luego.salida.ToString());
 		Assert.Equal(3, g.dificultad);
 		Assert.Equal(90, g.puntosp);
-		Assert.Equal(usuario, g.mierda);
+		Assert.Equal(usuario, g.userNombreGuardado);
 	}
 
 	[Fact]
