@@ -1,4 +1,4 @@
-// Issue 4: the player's inputs (jobs 2, 6, 7, 8 and 16).
+// The player's inputs (jobs 2, 6, 7, 8 and 16).
 using System.IO;
 using System.Linq;
 using UnityEngine;

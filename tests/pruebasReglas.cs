@@ -1,4 +1,4 @@
-// Issue 5: coal, buffers and coupling (jobs 17, 18, 19 at difficulties 2 and 3, 20).
+// Coal, buffers and coupling (jobs 17, 18, 19 at difficulties 2 and 3, 20).
 using System.Linq;
 using UnityEngine;
 using Xunit;

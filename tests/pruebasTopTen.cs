@@ -1,4 +1,4 @@
-// Issue 3: the top ten on the server stand-in (jobs 3 with a server and 21).
+// The top ten on the server stand-in (jobs 3 with a server and 21).
 using System.Collections.Generic;
 using System.Net.Http;
 using Xunit;
